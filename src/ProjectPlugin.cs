@@ -1,8 +1,13 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Rhino;
+using Rhino.Collections;
 using Rhino.Commands;
 using Rhino.DocObjects;
+using Rhino.FileIO;
+using Rhino.Geometry;
+using Rhino.Input;
 using Rhino.PlugIns;
 
 namespace RhinoCodePlatform.Rhino3D.Projects.Plugin
